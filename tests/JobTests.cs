@@ -24,8 +24,10 @@ namespace VibroMonitor.Tests
             var main = new Thread(() => typeof(VibroMonitor).Assembly.EntryPoint.Invoke(null, null));
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
+            // The window counts as open once its Load handler has made the unit.
+            FieldInfo unit = typeof(VibroMonitor).GetField("unit", BindingFlags.NonPublic | BindingFlags.Instance);
             Form form = null;
-            for (int i = 0; i < 100 && form == null; i++)
+            for (int i = 0; i < 100 && !(form != null && (bool)form.Invoke(new Func<bool>(() => unit.GetValue(form) != null))); i++)
             {
                 Thread.Sleep(100);
                 form = Application.OpenForms.OfType<VibroMonitor>().FirstOrDefault();
