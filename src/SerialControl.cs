@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
@@ -68,6 +69,8 @@ namespace VibroMonitor
             // closed path.
             com.PortName = Port;
             com.BaudRate = 115200;
+            // A read ends after half a second when the device sends nothing.
+            com.ReadTimeout = 500;
             com.Open();
         }
 
@@ -86,12 +89,20 @@ namespace VibroMonitor
                 com.DiscardInBuffer();
 
                 List<int> bufList = new List<int>();
-                do
+                try
                 {
-                    // Reads until byte 10 (line feed) and keeps the terminator in the result.
-                    // ReadByte blocks according to the port's ReadTimeout.
-                    bufList.Add(com.ReadByte());
-                } while (bufList.LastOrDefault() != 10);
+                    do
+                    {
+                        // Reads until byte 10 (line feed) and keeps the terminator in the result.
+                        // ReadByte blocks according to the port's ReadTimeout.
+                        bufList.Add(com.ReadByte());
+                    } while (bufList.LastOrDefault() != 10);
+                }
+                catch (TimeoutException)
+                {
+                    // No whole line came in time: nothing is returned, as before the port opens.
+                    return null;
+                }
 
                 return bufList.ToArray();
             }

@@ -108,10 +108,11 @@ namespace VibroMonitor
             {
                 switch (ch_dat[0])
                 {
-                    case (int)'I':
+                    case (int)'I' when ch_dat.Length >= 10:
                         // Thresholds are three big-endian 24-bit words at bytes 1-3, 4-6 and 7-9,
                         // scaled to 0..1.2 with no sign folding, unlike samples. Example: 0x400000
-                        // gives 4194304 * 1.2 / 16777216 = 0.3.
+                        // gives 4194304 * 1.2 / 16777216 = 0.3. A shorter line, such as the tail
+                        // of a frame cut by the discard, goes to the default case and is dropped.
                         this.threshold_x = ((ch_dat[1] << 16) + (ch_dat[2] << 8) + ch_dat[3]) *
                         (1.2 / Math.Pow(2, 24));
 

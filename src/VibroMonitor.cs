@@ -68,15 +68,22 @@ namespace VibroMonitor
 		/// </summary>
 		private void SetThresholdBtn_Click(object sender, EventArgs e)
 		{
+			// Nothing is sent while a box is empty or holds no number, as at startup.
+			if (!double.TryParse(thresholdXbox.Text, out double threshold_x) || !double.TryParse(thresholdYbox.Text, out double threshold_y) ||
+				!double.TryParse(thresholdZbox.Text, out double threshold_z))
+			{
+				return;
+			}
+
 			List<byte> cmd = new List<byte>();
 
-			int threshold_x_LSB = Convert.ToInt32(Math.Round(Convert.ToDouble(thresholdXbox.Text) * Math.Pow(2, 24) / 1.2));
+			int threshold_x_LSB = Convert.ToInt32(Math.Round(threshold_x * Math.Pow(2, 24) / 1.2));
             cmd.AddRange(BitConverter.GetBytes(threshold_x_LSB).ToList());
 
-			int threshold_y_LSB = Convert.ToInt32(Math.Round(Convert.ToDouble(thresholdYbox.Text) * Math.Pow(2, 24) / 1.2));
+			int threshold_y_LSB = Convert.ToInt32(Math.Round(threshold_y * Math.Pow(2, 24) / 1.2));
 			cmd.AddRange(BitConverter.GetBytes(threshold_y_LSB).ToList());
 
-			int threshold_z_LSB = Convert.ToInt32(Math.Round(Convert.ToDouble(thresholdZbox.Text) * Math.Pow(2, 24) / 1.2));
+			int threshold_z_LSB = Convert.ToInt32(Math.Round(threshold_z * Math.Pow(2, 24) / 1.2));
 			cmd.AddRange(BitConverter.GetBytes(threshold_z_LSB).ToList());
 
 			// Drops the high byte of each 4-byte little-endian int, leaving three bytes per axis.

@@ -167,13 +167,23 @@ namespace VibroMonitor.Tests
         }
 
         [Fact]
-        public void FrameOfAnotherLengthIsDroppedButTheChartStillGainsAPoint()
+        public void TickWithoutAWholeFrameAddsNoValueButTheChartStillGainsAPoint()
         {
             Connect();
             Tick((byte)'S', 0x40, 0, 0, 0x40, 0, 0, 0x40, 0, 10);
+            // The tail of a cut frame, led by the threshold tag, is dropped as well.
+            Tick((byte)'I', 0x40, 0, 10);
+            // A silent sensor: the tick ends by itself, before a line feed sent after 5 s would.
+            var watch = Stopwatch.StartNew();
+            using (new System.Threading.Timer(_ => sensor.Write(new byte[] { 10 }, 0, 1), null, 5000, Timeout.Infinite))
+            {
+                Tick();
+            }
+            Assert.InRange(watch.ElapsedMilliseconds, 0, 4999);
 
             Assert.Equal("0 0 0 0 0 0", Readouts());
-            Assert.Single(chart.Series["AccX"].Points);
+            Assert.Equal("", Find<TextBox>("thresholdXbox").Text);
+            Assert.Equal(3, chart.Series["AccX"].Points.Count);
         }
 
         [Fact]
