@@ -19,7 +19,7 @@ namespace VibroMonitor
 		private TextBox appEuiBox;
 		private TextBox devEuiBox;
 		private TextBox appKeyBox;
-		private Label AppEuiLlb;
+		private Label AppEuiLbl;
 		private Label DevEuiLbl;
 		private Label AppKeyLbl;
 		private Button setAppKeyBtn;
@@ -45,7 +45,7 @@ namespace VibroMonitor
 		private Label MaxXLbl;
 		private Label MaxYLbl;
 		private Label MaxZLbl;
-		private GroupBox InfoBoxBroup;
+		private GroupBox InfoBoxGroup;
 		private Label comPortLbl;
 		private GroupBox communicationGroup;
 		private Button ConnectBtn;
@@ -265,7 +265,7 @@ namespace VibroMonitor
 			appEuiBox = new TextBox();
 			devEuiBox = new TextBox();
 			appKeyBox = new TextBox();
-			AppEuiLlb = new Label();
+			AppEuiLbl = new Label();
 			DevEuiLbl = new Label();
 			AppKeyLbl = new Label();
 			setAppKeyBtn = new Button();
@@ -293,7 +293,7 @@ namespace VibroMonitor
 			MaxXLbl = new Label();
 			MaxYLbl = new Label();
 			MaxZLbl = new Label();
-			InfoBoxBroup = new GroupBox();
+			InfoBoxGroup = new GroupBox();
 			comPortLbl = new Label();
 			communicationGroup = new GroupBox();
 			comTextBox = new TextBox();
@@ -302,7 +302,7 @@ namespace VibroMonitor
 			((System.ComponentModel.ISupportInitialize)vibroChart).BeginInit();
 			credentialGroup.SuspendLayout();
 			thresholdGroup.SuspendLayout();
-			InfoBoxBroup.SuspendLayout();
+			InfoBoxGroup.SuspendLayout();
 			communicationGroup.SuspendLayout();
 			SuspendLayout();
 
@@ -355,13 +355,13 @@ namespace VibroMonitor
 			appKeyBox.Size = new Size(175, 22);
 			appKeyBox.TabIndex = 3;
 
-			// AppEuiLlb
-			AppEuiLlb.AutoSize = true;
-			AppEuiLlb.Location = new Point(9, 18);
-			AppEuiLlb.Name = "AppEuiLlb";
-			AppEuiLlb.Size = new Size(55, 17);
-			AppEuiLlb.TabIndex = 4;
-			AppEuiLlb.Text = "AppEUI";
+			// AppEuiLbl
+			AppEuiLbl.AutoSize = true;
+			AppEuiLbl.Location = new Point(9, 18);
+			AppEuiLbl.Name = "AppEuiLbl";
+			AppEuiLbl.Size = new Size(55, 17);
+			AppEuiLbl.TabIndex = 4;
+			AppEuiLbl.Text = "AppEUI";
 
 			// DevEuiLbl
 			DevEuiLbl.AutoSize = true;
@@ -397,7 +397,7 @@ namespace VibroMonitor
 			credentialGroup.Controls.Add(AppKeyLbl);
 			credentialGroup.Controls.Add(devEuiBox);
 			credentialGroup.Controls.Add(appKeyBox);
-			credentialGroup.Controls.Add(AppEuiLlb);
+			credentialGroup.Controls.Add(AppEuiLbl);
 			credentialGroup.Location = new Point(561, 747);
 			credentialGroup.Name = "credentialGroup";
 			credentialGroup.Size = new Size(436, 103);
@@ -587,24 +587,24 @@ namespace VibroMonitor
 			MaxZLbl.TabIndex = 21;
 			MaxZLbl.Text = "0";
 
-			// InfoBoxBroup
-			InfoBoxBroup.Controls.Add(xLbl);
-			InfoBoxBroup.Controls.Add(MaxZLbl);
-			InfoBoxBroup.Controls.Add(yLbl);
-			InfoBoxBroup.Controls.Add(MaxYLbl);
-			InfoBoxBroup.Controls.Add(zLbl);
-			InfoBoxBroup.Controls.Add(MaxXLbl);
-			InfoBoxBroup.Controls.Add(xLblData);
-			InfoBoxBroup.Controls.Add(label4);
-			InfoBoxBroup.Controls.Add(yLblData);
-			InfoBoxBroup.Controls.Add(label3);
-			InfoBoxBroup.Controls.Add(zLblData);
-			InfoBoxBroup.Controls.Add(label2);
-			InfoBoxBroup.Location = new Point(12, 675);
-			InfoBoxBroup.Name = "InfoBoxBroup";
-			InfoBoxBroup.Size = new Size(543, 66);
-			InfoBoxBroup.TabIndex = 22;
-			InfoBoxBroup.TabStop = false;
+			// InfoBoxGroup
+			InfoBoxGroup.Controls.Add(xLbl);
+			InfoBoxGroup.Controls.Add(MaxZLbl);
+			InfoBoxGroup.Controls.Add(yLbl);
+			InfoBoxGroup.Controls.Add(MaxYLbl);
+			InfoBoxGroup.Controls.Add(zLbl);
+			InfoBoxGroup.Controls.Add(MaxXLbl);
+			InfoBoxGroup.Controls.Add(xLblData);
+			InfoBoxGroup.Controls.Add(label4);
+			InfoBoxGroup.Controls.Add(yLblData);
+			InfoBoxGroup.Controls.Add(label3);
+			InfoBoxGroup.Controls.Add(zLblData);
+			InfoBoxGroup.Controls.Add(label2);
+			InfoBoxGroup.Location = new Point(12, 675);
+			InfoBoxGroup.Name = "InfoBoxGroup";
+			InfoBoxGroup.Size = new Size(543, 66);
+			InfoBoxGroup.TabIndex = 22;
+			InfoBoxGroup.TabStop = false;
 
 			// comPortLbl
 			comPortLbl.AutoSize = true;
@@ -655,7 +655,7 @@ namespace VibroMonitor
 			ClientSize = new Size(1009, 859);
 			Controls.Add(ClearChartBtn);
 			Controls.Add(communicationGroup);
-			Controls.Add(InfoBoxBroup);
+			Controls.Add(InfoBoxGroup);
 			Controls.Add(thresholdGroup);
 			Controls.Add(credentialGroup);
 			Controls.Add(vibroChart);
@@ -667,8 +667,8 @@ namespace VibroMonitor
 			credentialGroup.PerformLayout();
 			thresholdGroup.ResumeLayout(false);
 			thresholdGroup.PerformLayout();
-			InfoBoxBroup.ResumeLayout(false);
-			InfoBoxBroup.PerformLayout();
+			InfoBoxGroup.ResumeLayout(false);
+			InfoBoxGroup.PerformLayout();
 			communicationGroup.ResumeLayout(false);
 			communicationGroup.PerformLayout();
 			ResumeLayout(false);
