@@ -28,7 +28,7 @@ namespace VibroMonitor
 		private Button setThresholdBtn;
 		private Label thresholdZlabel;
 		private Label thresholdYlabel;
-		private Label label1;
+		private Label thresholdXlabel;
 		private TextBox thresholdZbox;
 		private TextBox thresholdYbox;
 		private TextBox thresholdXbox;
@@ -39,9 +39,9 @@ namespace VibroMonitor
 		private Label xLblData;
 		private Label yLblData;
 		private Label zLblData;
-		private Label label2;
-		private Label label3;
-		private Label label4;
+		private Label MaxXCaptionLbl;
+		private Label MaxYCaptionLbl;
+		private Label MaxZCaptionLbl;
 		private Label MaxXLbl;
 		private Label MaxYLbl;
 		private Label MaxZLbl;
@@ -105,7 +105,7 @@ namespace VibroMonitor
 		/// <summary>
 		/// Отсылка данных в графический интерфейс по таймеру
 		/// </summary>
-		private void timer1_Tick(object sender, EventArgs e)
+		private void timer_Tick(object sender, EventArgs e)
 		{
 			unit.ChartUpdate(vibroChart);
 
@@ -147,7 +147,7 @@ namespace VibroMonitor
 		/// <summary>
 		/// Создание контроллера устройства и заполнение AppKey
 		/// </summary>
-		private void Form1_Load(object sender, EventArgs e)
+		private void VibroMonitor_Load(object sender, EventArgs e)
 		{
 			unit = new UnitControl();
 
@@ -210,14 +210,14 @@ namespace VibroMonitor
 
 		private void SetAppEuiBTN_Click(object sender, EventArgs e)
 		{
-			var devStr = new List<char>();
+			var appEuiStr = new List<char>();
 			// Same framing as DevEUI, with the prefix 'A'.
-			devStr.Add('A');
-            devStr.AddRange(appEuiBox.Text.ToCharArray().ToList());
-			devStr.Add('-');
+			appEuiStr.Add('A');
+            appEuiStr.AddRange(appEuiBox.Text.ToCharArray().ToList());
+			appEuiStr.Add('-');
 
 			List<byte> cmd = new List<byte>();
-			foreach (var i in devStr)
+			foreach (var i in appEuiStr)
 			{
 				cmd.Add(Convert.ToByte(i));
 			}
@@ -227,14 +227,14 @@ namespace VibroMonitor
 
 		private void SetAppKeyBtn_Click(object sender, EventArgs e)
 		{
-			var devStr = new List<char>();
+			var appKeyStr = new List<char>();
 			// Same framing, with the prefix 'K'.
-			devStr.Add('K');
-			devStr.AddRange(appKeyBox.Text.ToCharArray().ToList());
-			devStr.Add('-');
+			appKeyStr.Add('K');
+			appKeyStr.AddRange(appKeyBox.Text.ToCharArray().ToList());
+			appKeyStr.Add('-');
 
 			List<byte> cmd = new List<byte>();
-			foreach (var i in devStr)
+			foreach (var i in appKeyStr)
 			{
 				cmd.Add(Convert.ToByte(i));
 			}
@@ -276,7 +276,7 @@ namespace VibroMonitor
 			setThresholdBtn = new Button();
 			thresholdZlabel = new Label();
 			thresholdYlabel = new Label();
-			label1 = new Label();
+			thresholdXlabel = new Label();
 			thresholdZbox = new TextBox();
 			thresholdYbox = new TextBox();
 			thresholdXbox = new TextBox();
@@ -287,9 +287,9 @@ namespace VibroMonitor
 			xLblData = new Label();
 			yLblData = new Label();
 			zLblData = new Label();
-			label2 = new Label();
-			label3 = new Label();
-			label4 = new Label();
+			MaxXCaptionLbl = new Label();
+			MaxYCaptionLbl = new Label();
+			MaxZCaptionLbl = new Label();
 			MaxXLbl = new Label();
 			MaxYLbl = new Label();
 			MaxZLbl = new Label();
@@ -426,7 +426,7 @@ namespace VibroMonitor
 			thresholdGroup.Controls.Add(setThresholdBtn);
 			thresholdGroup.Controls.Add(thresholdZlabel);
 			thresholdGroup.Controls.Add(thresholdYlabel);
-			thresholdGroup.Controls.Add(label1);
+			thresholdGroup.Controls.Add(thresholdXlabel);
 			thresholdGroup.Controls.Add(thresholdZbox);
 			thresholdGroup.Controls.Add(thresholdYbox);
 			thresholdGroup.Controls.Add(thresholdXbox);
@@ -461,13 +461,13 @@ namespace VibroMonitor
 			thresholdYlabel.TabIndex = 10;
 			thresholdYlabel.Text = "y:";
 
-			// label1
-			label1.AutoSize = true;
-			label1.Location = new Point(6, 27);
-			label1.Name = "label1";
-			label1.Size = new Size(18, 17);
-			label1.TabIndex = 11;
-			label1.Text = "x:";
+			// thresholdXlabel
+			thresholdXlabel.AutoSize = true;
+			thresholdXlabel.Location = new Point(6, 27);
+			thresholdXlabel.Name = "thresholdXlabel";
+			thresholdXlabel.Size = new Size(18, 17);
+			thresholdXlabel.TabIndex = 11;
+			thresholdXlabel.Text = "x:";
 
 			// thresholdZbox
 			thresholdZbox.Location = new Point(196, 24);
@@ -489,7 +489,7 @@ namespace VibroMonitor
 
 			// timer
 			timer.Interval = 20;
-			timer.Tick += new EventHandler(timer1_Tick);
+			timer.Tick += new EventHandler(timer_Tick);
 
 			// xLbl
 			xLbl.AutoSize = true;
@@ -539,29 +539,29 @@ namespace VibroMonitor
 			zLblData.TabIndex = 15;
 			zLblData.Text = "label2";
 
-			// label2
-			label2.AutoSize = true;
-			label2.Location = new Point(221, 9);
-			label2.Name = "label2";
-			label2.Size = new Size(100, 17);
-			label2.TabIndex = 16;
-			label2.Text = "Maximal value:";
+			// MaxXCaptionLbl
+			MaxXCaptionLbl.AutoSize = true;
+			MaxXCaptionLbl.Location = new Point(221, 9);
+			MaxXCaptionLbl.Name = "MaxXCaptionLbl";
+			MaxXCaptionLbl.Size = new Size(100, 17);
+			MaxXCaptionLbl.TabIndex = 16;
+			MaxXCaptionLbl.Text = "Maximal value:";
 
-			// label3
-			label3.AutoSize = true;
-			label3.Location = new Point(221, 27);
-			label3.Name = "label3";
-			label3.Size = new Size(100, 17);
-			label3.TabIndex = 17;
-			label3.Text = "Maximal value:";
+			// MaxYCaptionLbl
+			MaxYCaptionLbl.AutoSize = true;
+			MaxYCaptionLbl.Location = new Point(221, 27);
+			MaxYCaptionLbl.Name = "MaxYCaptionLbl";
+			MaxYCaptionLbl.Size = new Size(100, 17);
+			MaxYCaptionLbl.TabIndex = 17;
+			MaxYCaptionLbl.Text = "Maximal value:";
 
-			// label4
-			label4.AutoSize = true;
-			label4.Location = new Point(221, 44);
-			label4.Name = "label4";
-			label4.Size = new Size(100, 17);
-			label4.TabIndex = 18;
-			label4.Text = "Maximal value:";
+			// MaxZCaptionLbl
+			MaxZCaptionLbl.AutoSize = true;
+			MaxZCaptionLbl.Location = new Point(221, 44);
+			MaxZCaptionLbl.Name = "MaxZCaptionLbl";
+			MaxZCaptionLbl.Size = new Size(100, 17);
+			MaxZCaptionLbl.TabIndex = 18;
+			MaxZCaptionLbl.Text = "Maximal value:";
 
 			// MaxXLbl
 			MaxXLbl.AutoSize = true;
@@ -595,11 +595,11 @@ namespace VibroMonitor
 			InfoBoxGroup.Controls.Add(zLbl);
 			InfoBoxGroup.Controls.Add(MaxXLbl);
 			InfoBoxGroup.Controls.Add(xLblData);
-			InfoBoxGroup.Controls.Add(label4);
+			InfoBoxGroup.Controls.Add(MaxZCaptionLbl);
 			InfoBoxGroup.Controls.Add(yLblData);
-			InfoBoxGroup.Controls.Add(label3);
+			InfoBoxGroup.Controls.Add(MaxYCaptionLbl);
 			InfoBoxGroup.Controls.Add(zLblData);
-			InfoBoxGroup.Controls.Add(label2);
+			InfoBoxGroup.Controls.Add(MaxXCaptionLbl);
 			InfoBoxGroup.Location = new Point(12, 675);
 			InfoBoxGroup.Name = "InfoBoxGroup";
 			InfoBoxGroup.Size = new Size(543, 66);
@@ -661,7 +661,7 @@ namespace VibroMonitor
 			Controls.Add(vibroChart);
 			Name = "VibroMonitor";
 			Text = "VibroMonitor";
-			Load += new EventHandler(Form1_Load);
+			Load += new EventHandler(VibroMonitor_Load);
 			((System.ComponentModel.ISupportInitialize)vibroChart).EndInit();
 			credentialGroup.ResumeLayout(false);
 			credentialGroup.PerformLayout();
