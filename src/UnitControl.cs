@@ -108,7 +108,7 @@ namespace VibroMonitor
             {
                 switch (ch_dat[0])
                 {
-                    case (int)'I' when ch_dat.Length >= 10:
+                    case 'I' when ch_dat.Length >= 10:
                         // Thresholds are three big-endian 24-bit words at bytes 1-3, 4-6 and 7-9,
                         // scaled to 0..1.2 with no sign folding, unlike samples. Example: 0x400000
                         // gives 4194304 * 1.2 / 16777216 = 0.3. A shorter line, such as the tail
@@ -124,7 +124,7 @@ namespace VibroMonitor
 
                         break;
 
-                    case (int)'A':
+                    case 'A':
                         // Starts at 1 to skip the 'A' tag and stops before the last two values, so
                         // the identifier holds only the characters between them. The '[' case
                         // starts at 0 and keeps its leading bracket.
@@ -136,7 +136,7 @@ namespace VibroMonitor
                         this.AppEUI = new string(str.ToArray());
                         break;
 
-                    case (int)'D':
+                    case 'D':
                         for (int i = 1; i < ch_dat.Length - 2; i++)
                         {
                             str.Add((char)ch_dat[i]);
@@ -145,7 +145,7 @@ namespace VibroMonitor
                         this.DevEUI = new string(str.ToArray());
                         break;
 
-                    case (int)'[':
+                    case '[':
                         for (int i = 0; i < ch_dat.Length - 2; i++)
                         {
                             str.Add((char)ch_dat[i]);

@@ -78,13 +78,13 @@ namespace VibroMonitor
 			List<byte> cmd = new List<byte>();
 
 			int threshold_x_LSB = Convert.ToInt32(Math.Round(threshold_x * Math.Pow(2, 24) / 1.2));
-            cmd.AddRange(BitConverter.GetBytes(threshold_x_LSB).ToList());
+            cmd.AddRange(BitConverter.GetBytes(threshold_x_LSB));
 
 			int threshold_y_LSB = Convert.ToInt32(Math.Round(threshold_y * Math.Pow(2, 24) / 1.2));
-			cmd.AddRange(BitConverter.GetBytes(threshold_y_LSB).ToList());
+			cmd.AddRange(BitConverter.GetBytes(threshold_y_LSB));
 
 			int threshold_z_LSB = Convert.ToInt32(Math.Round(threshold_z * Math.Pow(2, 24) / 1.2));
-			cmd.AddRange(BitConverter.GetBytes(threshold_z_LSB).ToList());
+			cmd.AddRange(BitConverter.GetBytes(threshold_z_LSB));
 
 			// Drops the high byte of each 4-byte little-endian int, leaving three bytes per axis.
 			// After each removal the later indices shift down by one, so 3, 6, 9 must run in this
@@ -195,7 +195,7 @@ namespace VibroMonitor
 			devStr.Add('D');
 			// Frame is the letter 'D', the text as typed, then '-' as terminator. A '-' inside the
 			// text would end it early.
-			devStr.AddRange(devEuiBox.Text.ToCharArray().ToList());
+			devStr.AddRange(devEuiBox.Text);
 			devStr.Add('-');
 
 			List<byte> cmd = new List<byte>();
@@ -213,7 +213,7 @@ namespace VibroMonitor
 			var appEuiStr = new List<char>();
 			// Same framing as DevEUI, with the prefix 'A'.
 			appEuiStr.Add('A');
-            appEuiStr.AddRange(appEuiBox.Text.ToCharArray().ToList());
+            appEuiStr.AddRange(appEuiBox.Text);
 			appEuiStr.Add('-');
 
 			List<byte> cmd = new List<byte>();
@@ -230,7 +230,7 @@ namespace VibroMonitor
 			var appKeyStr = new List<char>();
 			// Same framing, with the prefix 'K'.
 			appKeyStr.Add('K');
-			appKeyStr.AddRange(appKeyBox.Text.ToCharArray().ToList());
+			appKeyStr.AddRange(appKeyBox.Text);
 			appKeyStr.Add('-');
 
 			List<byte> cmd = new List<byte>();
